@@ -6,11 +6,21 @@ using Xunit;
 namespace Hook_FPS.Tests
 {
     /// <summary>
+    /// The real game, but for the frames that MonoGame plays with the machine's own keyboard and mouse.
+    /// </summary>
+    sealed class TestGame : Game1
+    {
+        protected override void Update(GameTime gameTime)
+        {
+        }
+    }
+
+    /// <summary>
     /// Drives the real game frame by frame, 60 a second, with made-up keyboard and mouse states.
     /// </summary>
     sealed class Play : IDisposable
     {
-        public readonly Game1 Game = new Game1();
+        public readonly Game1 Game = new TestGame();
         private int _frame = 60;
 
         public Play()
@@ -78,7 +88,7 @@ namespace Hook_FPS.Tests
             {
                 bool exiting = false;
                 play.Game.Exiting += (sender, args) => exiting = true;
-                Assert.Equal(100, play.One.Model.Position.Y, 0.5);
+                Assert.Equal(100, play.One.Model.Position.Y);
                 play.Frames(150);
                 float floorY = play.One.Model.Position.Y;
                 Assert.InRange(floorY, 30, 37);

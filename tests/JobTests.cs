@@ -234,7 +234,6 @@ namespace Hook_FPS.Tests
             using (Play play = new Play())
             {
                 play.Frames(150);
-                play.Frames(1, play.Mouse(-1571));
                 play.Frames(60, play.Mouse(fire: true));
                 Assert.InRange(play.One.WeaponState, 8, 10);
                 play.Frames(300, play.Mouse(fire: true));

@@ -102,11 +102,11 @@ namespace Hook_FPS
             // A laser that meets another player's sphere around the whole model takes health from that player
             foreach (Player target in _players.Where(p => p.IsAlive))
             {
-                foreach (BulletObject bullet in _players.SelectMany(p => p.Bullets))
+                foreach (BulletObject bullet in _players.SelectMany(p => p.Bullets).Where(b => b.IsAlive && b.Shooter != target.PlayerNumber))
                 {
                     BoundingSphere[] spheres = { bullet.BoundSphere, bullet.BoundSphere1, bullet.BoundSphere2,
                         bullet.BoundSphere3, bullet.BoundSphere4, bullet.BoundSphere5, bullet.BoundSphere6 };
-                    if (bullet.IsAlive && bullet.Shooter != target.PlayerNumber && spheres.Any(s => s.Intersects(target.BoundSpheres[0])))
+                    if (spheres.Any(s => s.Intersects(target.BoundSpheres[0])))
                     {
                         bullet.IsAlive = false;
                         target.Health = Math.Max(0, target.Health - HITDAMAGE);

@@ -713,7 +713,7 @@ namespace Hook_FPS
 
             // determine has the weapon been fired
 
-            bool fired = (newMouseState.LeftButton.GetHashCode() == 1) && (gameTime.TotalGameTime.Subtract(
+            bool fired = (newMouseState.LeftButton == ButtonState.Pressed) && (gameTime.TotalGameTime.Subtract(
                     _coolDown).TotalMilliseconds > 100);
 
             // Fire the weapon

@@ -180,7 +180,7 @@ namespace Hook_FPS
             _model = new ModelAsset(ModelAssetPath, content);
             _model.Position.Y = 100;
 
-            _boundingSpheres = new BoundingSphere[14];
+            _boundingSpheres = new BoundingSphere[(int)spheres.SIZE];
 
             // create the bounding sphere for the player
             BoundingSphere bigSphere = new BoundingSphere(

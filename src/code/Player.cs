@@ -323,10 +323,7 @@ namespace Hook_FPS
 
             bool ShouldJump = CheckKeys(pressedKeys, Keys.Space);
 
-            double time;
-            TimeSpan jumpElapsed = gameTime.TotalGameTime;
-            jumpElapsed = jumpElapsed.Subtract(_jumpTimeSpan);
-            time = jumpElapsed.TotalSeconds;
+            double time = gameTime.TotalGameTime.Subtract(_jumpTimeSpan).TotalSeconds;
             _isJumping = _model.AnimationIndex == JUMP;
 
             if (_isJumping == false && ShouldJump == true && newSpace == true && wallUpCollision == false)
@@ -426,8 +423,7 @@ namespace Hook_FPS
 
 
 
-            float currentVelocity;
-            currentVelocity = _velocity;
+            float currentVelocity = _velocity;
             // make strafeing 60% of normal movement
             if ((ShouldTranslate || ShouldTranslateBackwards) && (ShouldTranslateLeft || ShouldTranslateRight))
             {
@@ -1198,9 +1194,6 @@ namespace Hook_FPS
             else
             {
 
-                //Determine the time elapsed since the last update
-                float delta = (float)gameTime.ElapsedGameTime.TotalMilliseconds / 1000.0f;
-
                 // Update the user input of the model
                 UpdateKeyboard(gameTime, newKeyboardState);
 
@@ -1222,9 +1215,8 @@ namespace Hook_FPS
                 // sets the camera position a set distance behind the player
                 Vector3 upOffSet = _model.Up * 22;
                 Vector3 forwardOffSet = _model.Forward * -20;
-                Vector3 cameraLeft = _model.World.Left;
 
-                _camera.Position = _model.Position + upOffSet + forwardOffSet*1;
+                _camera.Position = _model.Position + upOffSet + forwardOffSet;
                 _camera.Forward = _camera.Position - viewMatrix.Forward;
                 _camera.Up = _model.Up;
 
@@ -1248,7 +1240,7 @@ namespace Hook_FPS
                     _weaponState = 5;
                     _coolDown = gameTime.TotalGameTime;
                 }
-                _weaponState = (int)MathHelper.Clamp((float)_weaponState, 0, OVERHEAT);
+                _weaponState = MathHelper.Clamp(_weaponState, 0, OVERHEAT);
 
                 UpdateBullets();
             }

@@ -659,8 +659,8 @@ namespace Hook_FPS
             Vector3 modelLeft20 = _model.World.Left * 20;
             Vector3 modelUp20 = _model.Up * 20;
             Vector3 modelUpBody = _model.Up * 20;
-            Vector3 modelUpHead = _model.Up * 33;
-            Vector3 modelGroundForwardDiff = modelUpBody - _model.Forward * 8;
+            Vector3 modelUpGround = _model.Up * 33;
+            Vector3 modelHeadOffset = modelUpBody - _model.Forward * 8;
 
 
 
@@ -673,12 +673,12 @@ namespace Hook_FPS
             _boundingSpheres[(int)spheres.RIGHT].Center = _model.Position + modelLeft20;
             _boundingSpheres[(int)spheres.FRONT].Center = _model.Position - modelForward20;
             _boundingSpheres[(int)spheres.BACK].Center = _model.Position + modelForward20;
-            _boundingSpheres[(int)spheres.GROUND].Center = _model.Position - modelUpHead;
+            _boundingSpheres[(int)spheres.GROUND].Center = _model.Position - modelUpGround;
             _boundingSpheres[(int)spheres.GROUNDFRONT].Center = _model.Position - modelUp20 - modelForward20;
             _boundingSpheres[(int)spheres.GROUNDBACK].Center = _model.Position - modelUp20 + modelForward20;
             _boundingSpheres[(int)spheres.GROUNDLEFT].Center = _model.Position - modelUp20 - modelLeft20;
             _boundingSpheres[(int)spheres.GROUNDRIGHT].Center = _model.Position - modelUp20 + modelLeft20;
-            _boundingSpheres[(int)spheres.HEAD].Center = _model.Position + modelGroundForwardDiff;
+            _boundingSpheres[(int)spheres.HEAD].Center = _model.Position + modelHeadOffset;
 
         }
 
@@ -1212,7 +1212,7 @@ namespace Hook_FPS
 
                 _model.CalculateWorld();
                 Matrix viewMatrix = Matrix.CreateFromYawPitchRoll(0, _camera.Pitch, 0) * _model.World;
-                // sets the camera position a set distance behind the player
+                // sets the camera position a set distance above and in front of the player
                 Vector3 upOffSet = _model.Up * 22;
                 Vector3 forwardOffSet = _model.Forward * -20;
 
